@@ -29,7 +29,8 @@ namespace WPFLocalizeExtension.Extensions
             string[] parts = Key.Split(':');
             Assembly assembly = Assembly.Load(parts[0]);
             string resources = assembly.GetManifestResourceNames().First(n => n.EndsWith("." + parts[1] + ".resources"));
-            var value = new LocValue(new ResourceManager(resources.Substring(0, resources.Length - 10), assembly), parts[2]);
+            string baseName = resources.Substring(0, resources.Length - ".resources".Length);
+            var value = new LocValue(new ResourceManager(baseName, assembly), parts[2]);
             return new Binding(nameof(LocValue.Value)) { Source = value, Mode = BindingMode.OneWay }.ProvideValue(serviceProvider);
         }
 
