@@ -167,7 +167,9 @@ namespace ElveRel.Services
 
                 var fileResults = string.Join(", ", res);
                 // Example row for two algorithms: "a.txt, 12, <hash1>, <hash2>".
-                csvContent.Add($"{fileinfo.Name}, {fileinfo.Length}, {fileResults}");
+                // A name with a comma or a quote is quoted, its quotes doubled, so it stays one column.
+                var fileName = fileinfo.Name.IndexOfAny(new[] { ',', '"' }) < 0 ? fileinfo.Name : $"\"{fileinfo.Name.Replace("\"", "\"\"")}\"";
+                csvContent.Add($"{fileName}, {fileinfo.Length}, {fileResults}");
             }
 
             using (var fs = new FileInfo(hashFilename).OpenWrite()) // с записью, но без разделения доступа

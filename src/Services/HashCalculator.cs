@@ -88,8 +88,10 @@ namespace ElveRel.Services
             }
             finally
             {
-                // The handle is released whether the check passes or fails.
+                // The handle is released whether the check passes or fails, and cleared so that
+                // it is neither used nor released again.
                 KernelExtensions.FreeLibrary(hcWrapperDll);
+                hcWrapperDll = IntPtr.Zero;
             }
         }
 

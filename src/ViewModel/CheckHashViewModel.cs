@@ -280,7 +280,8 @@ namespace ElveRel.ViewModel
         }
 
         /// <summary>
-        /// Decodes pairs of hex digits into bytes and returns null for an odd length. For example,
+        /// Decodes pairs of hex digits into bytes and returns null for an odd length or a character
+        /// that is not a hex digit. For example,
         /// "1F" gives (1 &lt;&lt; 4) | 15 = 31.
         /// </summary>
         private byte[] FromHex(string hex)
@@ -291,6 +292,7 @@ namespace ElveRel.ViewModel
 
             for (int i = 0; i < num; i += 2)
             {
+                if (!Uri.IsHexDigit(hex[i]) || !Uri.IsHexDigit(hex[i + 1])) return null;
                 byte a = (byte)hex[i];
                 byte b = (byte)hex[i + 1];
 

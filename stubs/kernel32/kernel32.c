@@ -10,7 +10,7 @@
 
 /*
  * A bare name is looked for in this library's folder first, as Windows looks in the program's
- * folder. What is loaded stays mapped, since a handle may be freed more than once.
+ * folder.
  */
 void *LoadLibrary(const char *name)
 {
@@ -19,11 +19,11 @@ void *LoadLibrary(const char *name)
         char path[4096];
         int folder = (int)(strrchr(self.dli_fname, '/') + 1 - self.dli_fname);
         snprintf(path, sizeof path, "%.*s%s", folder, self.dli_fname, name);
-        void *module = dlopen(path, RTLD_NOW | RTLD_NODELETE);
+        void *module = dlopen(path, RTLD_NOW);
         if (module)
             return module;
     }
-    return dlopen(name, RTLD_NOW | RTLD_NODELETE);
+    return dlopen(name, RTLD_NOW);
 }
 
 int FreeLibrary(void *module)
