@@ -29,7 +29,7 @@ namespace ElveRel.Services
         /// <summary>
         /// Подсчет контрольных сумм
         /// </summary>
-        private readonly HashCalculator hashcc = new HashCalculator();
+        private readonly HashCalculator hashCalculator = new HashCalculator();
 
         /// <summary>
         /// Версия программы
@@ -66,7 +66,7 @@ namespace ElveRel.Services
 
                 // Result waits for all algorithms, and a failure in any of them arrives wrapped in
                 // AggregateException.
-                res = hashcc.Process(path, algs).Result;
+                res = hashCalculator.Process(path, algs).Result;
 
                 Application.Current?.Dispatcher.Invoke(() =>
                 {
@@ -140,8 +140,8 @@ namespace ElveRel.Services
         {
             HashFiles(dir, algs);
 
-            foreach (string sd in Directory.EnumerateDirectories(dir, "*", SearchOption.TopDirectoryOnly))
-                HashAndDescendToDir(sd, algs);
+            foreach (string subDir in Directory.EnumerateDirectories(dir, "*", SearchOption.TopDirectoryOnly))
+                HashAndDescendToDir(subDir, algs);
         }
 
         private void HashFiles(string dir, VeldetoHashAlgorithm[] algs)
@@ -151,11 +151,11 @@ namespace ElveRel.Services
             if (File.Exists(hashFilename)) File.Delete(hashFilename);
             var csvContent = new System.Collections.Generic.List<string>();
 
-            foreach (string sf in Directory.EnumerateFiles(dir, "*", SearchOption.TopDirectoryOnly))
+            foreach (string filePath in Directory.EnumerateFiles(dir, "*", SearchOption.TopDirectoryOnly))
             {
                 // вычислим хеши и их файл размер разместим в оперативной памяти программы
                 // и, в конце, запишем их в файл
-                var fileinfo = new FileInfo(sf);
+                var fileinfo = new FileInfo(filePath);
                 // Files whose names start with a dot, and the checksum file itself, are skipped.
                 if (fileinfo.Name.StartsWith(".")) continue;
                 if (fileinfo.Name == "checksum.csv") continue;
@@ -163,7 +163,7 @@ namespace ElveRel.Services
                 // All hashes are kept in memory and written at the end, so the file is written
                 // only if every file in the folder hashed. A failure leaves the folder without
                 // checksum.csv.
-                string[] res = hashcc.Process(sf, algs).Result;
+                string[] res = hashCalculator.Process(filePath, algs).Result;
 
                 var fileResults = string.Join(", ", res);
                 // Example row for two algorithms: "a.txt, 12, <hash1>, <hash2>".

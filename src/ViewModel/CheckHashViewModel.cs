@@ -167,13 +167,13 @@ namespace ElveRel.ViewModel
                 if (string.IsNullOrEmpty(calculated) || string.IsNullOrEmpty(toCheck) || calculated.Length != toCheck.Length) return false;
                 if (calculated.Length % 2 == 1) return false;
 
-                var toCalcArray = FromHex(calculated);
-                if (toCalcArray == null) return false;
+                var calculatedArray = FromHex(calculated);
+                if (calculatedArray == null) return false;
 
                 var toCheckArray = FromHex(toCheck);
                 if (toCheckArray == null) return false;
 
-                return toCalcArray.SequenceEqual(toCheckArray);
+                return calculatedArray.SequenceEqual(toCheckArray);
             }
         }
 
@@ -286,11 +286,11 @@ namespace ElveRel.ViewModel
         /// </summary>
         private byte[] FromHex(string hex)
         {
-            int num = hex.Length;
-            if (num % 2 == 1) return null;
-            var bytes = new byte[num / 2];
+            int length = hex.Length;
+            if (length % 2 == 1) return null;
+            var bytes = new byte[length / 2];
 
-            for (int i = 0; i < num; i += 2)
+            for (int i = 0; i < length; i += 2)
             {
                 if (!Uri.IsHexDigit(hex[i]) || !Uri.IsHexDigit(hex[i + 1])) return null;
                 byte a = (byte)hex[i];
