@@ -65,7 +65,7 @@ namespace ElveRel.Services
                 var crc = new Crc32();
                 var checksum = crc.ChecksumFile(sb.ToString());
 
-                // чтенеи значения контрольной суммы из файла
+                // чтение значения контрольной суммы из файла
                 using (var sr = File.OpenText(sb.ToString() + ".crc32"))
                 {
                     /*
@@ -124,8 +124,8 @@ namespace ElveRel.Services
             // The return is a variable length null terminated string of hex digits
             var sb = new StringBuilder(2 * hashSize + 1);
             int res = HCWrapperExtensions.VeldetoHc_CalculateHash(path, (int)algIn, sb, sb.Capacity);
-            // Any nonzero status is a failure and is reported together with the file path.
-            if (res != 0)
+            // Any status other than Ok is a failure and is reported together with the file path.
+            if (res != (int)Status.Ok)
                 throw new HashCalculatorException((Status)res, path);
 
             return sb.ToString();
