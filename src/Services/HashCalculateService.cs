@@ -184,8 +184,6 @@ namespace ElveRel.Services
                 
                 foreach (var line in csvContent)
                     sw.WriteLine(line);
-
-                return;
             }
         }
 
